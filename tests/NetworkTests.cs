@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Net.Sockets;
+using System.Threading;
 using WindmillEngine;
 using Xunit;
 
@@ -17,6 +18,10 @@ public class NetworkTests {
 		Assert.Equal("server hello", Next());
 		server.NetSend(toClient, "welcome");
 		Assert.Equal("client welcome", Next());
+		toServer.Send(new byte[] { 0xC3 });
+		Thread.Sleep(200);
+		toServer.Send(new byte[] { 0xA9 });
+		Assert.Equal("server \u00E9", Next());
 		client.CloseConnect(toServer);
 		Assert.Equal("gone", Next());
 	}

@@ -49,10 +49,13 @@ namespace WindmillEngine {
 			if(c != null) c(s, ((IPEndPoint)s.RemoteEndPoint).Address.ToString());
 			new Thread(() => {
 				byte[] buff = new byte[4096];
+				char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buff.Length)];
+				Decoder decoder = Encoding.UTF8.GetDecoder();
 				int n;
 				try {
 					while((n = s.Receive(buff)) > 0) {
-						string text = Encoding.UTF8.GetString(buff, 0, n);
+						string text = new string(chars, 0, decoder.GetChars(buff, 0, n, chars, 0));
+						if(text.Length == 0) continue;
 						if(h != null) h(s, text);
 						else lock(this) data += text;
 					}
